@@ -110,7 +110,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void LoadScene(string sceneName) {
-		AdManager.Instance.RequestAd();
+		RequestAd();
 		SceneManager.LoadScene(sceneName);
 	}
 
@@ -154,8 +154,8 @@ public class GameManager : MonoBehaviour {
 				PersistentData.Instance.Player2Score = Score;
 			}
 		}
-		VersusScores.Instance.Player1.Display(Score);
-		VersusScores.Instance.Player2.Display(Score);
+		VersusScores.Instance.Player1.Display(PersistentData.Instance.Player1Score);
+		VersusScores.Instance.Player2.Display(PersistentData.Instance.Player2Score);
 
 		// This achievement is granted for a low versus score, at or below 490.
 		if (Score <= 490) {
@@ -179,8 +179,8 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The speed is set once at the start; the loop only advances the level and flags a theme
-	/// change, and UpdateSpeed is what applies a new multiplier.
+	/// Every level's Duration the loop advances the level, applies its speed multiplier and flags a
+	/// theme change.
 	/// </summary>
 	IEnumerator UpdateDifficulty() {
 		SpeedMultiplier = DifficultyLevels.GetSpeed();
@@ -188,6 +188,7 @@ public class GameManager : MonoBehaviour {
 		while(true) {
 			yield return new WaitForSeconds(DifficultyLevels.GetDuration());
 			DifficultyLevels.NextLevel();
+			UpdateSpeed();
 			DeployTiles.Instance.ChangeTheme();
 		}
 	}
