@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum KeyCode { UpArrow, DownArrow, W, S }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {
