@@ -65,6 +65,7 @@ namespace UnityEngine
         public float orthographicSize = 5;
         public float aspect = 16f / 9;
 
+        // The scene's first camera.
         public static Camera main => Engine.Live<Camera>().FirstOrDefault();
 
         float UnitsPerPixel => 2 * orthographicSize / ScreenHeight;

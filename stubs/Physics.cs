@@ -103,6 +103,7 @@ namespace UnityEngine
                     }
             }
 
+            // Unlike the engine, two colliders without a body meet too: the blocks have none.
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
