@@ -183,7 +183,7 @@ public static class Host
         string name = path.Substring(path.LastIndexOf('/') + 1);
         float units = width * TileBlockProperties.PIXELS_PER_TILE;
         GameObject block = Obj(name, 0, 0);
-        SpriteRenderer look = Look(block, "Level Change Floor");
+        SpriteRenderer look = Look(block, name);
         Add<BoxCollider2D>(block, "size", new Vector2(units, 1.5f), "offset", new Vector2(units / 2, -4.25f));
         Add<TileBlockProperties>(block, "width", width, "height", 1, "miniature", Art(name + " Miniature"), "selectedMiniature", Art(name + " Selected"));
         block.AddComponent<TileMovement>();
