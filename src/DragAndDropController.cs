@@ -46,6 +46,7 @@ public class DragAndDropController : MonoBehaviour {
 	}
 
 	public void Release() {
+		fingerId = -1;
 		Pressing = false;
 		PressedObject = null;
 		Dragging = false;
@@ -88,10 +89,16 @@ public class DragAndDropController : MonoBehaviour {
 		}
 
 		Vector2[] touches = GetPointerPosition ();
+		// The tracked finger's position, or the first pointer when no finger is tracked.
+		int tracked = 0;
+		for (int i = 0; i < Input.touches.Length; i++) {
+			if (Input.touches[i].fingerId == fingerId) {
+				tracked = i;
+			}
+		}
 		
 		if (!Dragging) {
-			// Uses the first touch, not necessarily the tracked finger.
-			if ((touches[0] - PressStartPosition).magnitude > ClickMoveThreshold) {
+			if ((touches[tracked] - PressStartPosition).magnitude > ClickMoveThreshold) {
 				Dragging = true;
 			}
 		}
@@ -99,7 +106,7 @@ public class DragAndDropController : MonoBehaviour {
 		if (Dragging) {
 			// Subtracting the offset keeps the grab point under the pointer instead of snapping
 			// the object's pivot to it.
-			PressedObject.DragTo(touches[0] - PressOffset);
+			PressedObject.DragTo(touches[tracked] - PressOffset);
 		}
 	}
 
@@ -160,13 +167,14 @@ public class DragAndDropController : MonoBehaviour {
 	Vector2[] GetPointerDownPosition() {
 		if (Input.touchSupported && Input.touches.Length > 0) {
 			Vector2[] positions = new Vector2[Input.touches.Length];
+			int began = 0;
 			for (int i = 0; i < positions.Length; i++) {
-				// Touches not in the Began phase keep the zero vector, so they are tested at the
-				// world origin.
+				// Only touches in the Began phase are tested.
 				if (Input.touches[i].phase == TouchPhase.Began) {
-					positions[i] = Camera.main.ScreenToWorldPoint(Input.touches[i].position);
+					positions[began++] = Camera.main.ScreenToWorldPoint(Input.touches[i].position);
 				}
 			}
+			System.Array.Resize(ref positions, began);
 			return positions;
 		} else if (Input.mousePresent) {
 			Vector2[] mousePos = new Vector2[1];

@@ -40,6 +40,8 @@ public class TileButtonController : MonoBehaviour {
 
     public void SelectBlock()
     {
+        // Until Start has picked the block, there is nothing to select.
+        if (blockName == null) return;
         // The old selection is cleared first, then this button registers its own deselect
         // callback.
         ButtonManagerController.Instance.NewButtonSelected();
