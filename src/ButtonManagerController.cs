@@ -34,8 +34,8 @@ public class ButtonManagerController : MonoBehaviour
 
     void Start()
     {
-        // Mode value 0 means single player has no block buttons, so the panel removes itself.
-        if ((int)PersistentData.Instance.mode == 0)
+        // Single player has no block buttons, so the panel removes itself.
+        if (PersistentData.Instance.mode == PersistentData.GameMode.SinglePlayer)
         {
             Destroy(gameObject);
             return;
