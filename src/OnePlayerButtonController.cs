@@ -37,7 +37,7 @@ public class OnePlayerButtonController : ClickableObject {
         }
         
 
-        GameObject cop = (GameObject)Instantiate(MenuManager.Instance.Cops[player]);
+        GameObject cop = Instantiate(MenuManager.Instance.Cops[player]);
         cop.name = MenuManager.Instance.Cops[player].name;
         cop.GetComponent<CopScript>().Callback = Run;
         cop.GetComponent<CopScript>().Go();

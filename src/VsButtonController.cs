@@ -32,7 +32,7 @@ public class VsButtonController : ClickableObject {
         {
             player = 0;
         }
-        GameObject cop = (GameObject)Instantiate(MenuManager.Instance.Cops[player]);
+        GameObject cop = Instantiate(MenuManager.Instance.Cops[player]);
         cop.name = MenuManager.Instance.Cops[player].name;
         cop.GetComponent<CopScript>().Callback = Run;
         cop.GetComponent<CopScript>().Go();
