@@ -181,7 +181,7 @@ public static class Host
     static void Block(string path, int width, float wall)
     {
         string name = path.Substring(path.LastIndexOf('/') + 1);
-        float units = width * TileBlockProperties.PIXELS_PER_TILE;
+        float units = width * TileBlockProperties.UNITS_PER_TILE;
         GameObject block = Obj(name, 0, 0);
         SpriteRenderer look = Look(block, name);
         Add<BoxCollider2D>(block, "size", new Vector2(units, 1.5f), "offset", new Vector2(units / 2, -4.25f));

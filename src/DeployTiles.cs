@@ -64,7 +64,7 @@ public class DeployTiles : MonoBehaviour {
 		}
 		// Width is in tiles; 1.6 units per tile gives the step, e.g. a width of 3 places the next
 		// block 4.8 units to the right.
-		float blockWidthInUnits = lastTileProperties.width * (TileBlockProperties.PIXELS_PER_TILE);
+		float blockWidthInUnits = lastTileProperties.width * TileBlockProperties.UNITS_PER_TILE;
 		tile.transform.position = lastTileProperties.transform.position + new Vector3 (blockWidthInUnits, 0, 0);
 		lastTileProperties = tile.GetComponent<TileBlockProperties>();
 		// The theme advances only after the change block is placed, so it takes the old theme and
@@ -73,7 +73,7 @@ public class DeployTiles : MonoBehaviour {
 			GameManager.Instance.ApplyNewTheme();
 			ChangingTheme = false;
 			// The background cut sits three tiles, 4.8 units, into the change block.
-			BackgroundManager.Instance.MakeThemCutAt(tile.transform.position.x + TileBlockProperties.PIXELS_PER_TILE * 3);
+			BackgroundManager.Instance.MakeThemCutAt(tile.transform.position.x + TileBlockProperties.UNITS_PER_TILE * 3);
 		}
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class TileBlockProperties : MonoBehaviour {
-	public static float PIXELS_PER_TILE = 1.6f;
+	public static float UNITS_PER_TILE = 1.6f;
 	public int width;
 	public int height;
 	public Sprite miniature;
@@ -14,7 +14,7 @@ public class TileBlockProperties : MonoBehaviour {
 	/// </summary>
 	void Update() {
 		float position = transform.position.x;
-		position += width * PIXELS_PER_TILE;
+		position += width * UNITS_PER_TILE;
 		if (position < GameManager.Instance.LeftBorder) {
 			Destroy(this.gameObject);
 		}

@@ -32,7 +32,7 @@ public class TileGenerator : MonoBehaviour {
 		Instance = this;
 		float totalWidth = Camera.main.orthographicSize * Camera.main.aspect * 2;
 		// Screen width in tiles plus one, e.g. 17.8 units / 1.6 rounds to 11, so 12.
-		WidthInTiles = Mathf.RoundToInt(totalWidth/TileBlockProperties.PIXELS_PER_TILE) + 1;
+		WidthInTiles = Mathf.RoundToInt(totalWidth/TileBlockProperties.UNITS_PER_TILE) + 1;
 		CreatePools ();
 		SetDefaultBlock ();
 	}

@@ -173,10 +173,10 @@ public class GameTests
                 if (now.TryGetValue(was.Key, out float x))
                     Assert.Equal(was.Value - step, x, 3);
                 else
-                    Assert.InRange(was.Value + was.Key.width * 1.6f, left - step, left);
+                    Assert.InRange(was.Value + was.Key.width * TileBlockProperties.UNITS_PER_TILE, left - step, left);
             foreach (TileBlockProperties block in now.Keys.Except(last.Keys))
             {
-                float expected = newest == null ? left - step : newest.transform.position.x + newest.width * 1.6f;
+                float expected = newest == null ? left - step : newest.transform.position.x + newest.width * TileBlockProperties.UNITS_PER_TILE;
                 Assert.Equal(expected, block.transform.position.x, 3);
                 newest = block;
                 names.Add(block.name);
