@@ -60,10 +60,10 @@ public class TileGenerator : MonoBehaviour {
 
 	private void CreateDefaultFloor() {
 		string path = "TileBlocks/Floor";
-		Object[] levelChangeBlocks = Resources.LoadAll (path);
-		DefaultBlock = new string[levelChangeBlocks.Length];
+		Object[] floorBlocks = Resources.LoadAll (path);
+		DefaultBlock = new string[floorBlocks.Length];
 		int i = 0;
-		foreach (Object go in levelChangeBlocks) {
+		foreach (Object go in floorBlocks) {
 			DefaultBlock[i] = go.name;
 			// Names share one dictionary across all folders, so Add throws on a duplicate name.
 			BlockLibrary.Add(go.name, go);
@@ -75,7 +75,6 @@ public class TileGenerator : MonoBehaviour {
 		LevelChangeBlocks = new List<string> ();
 		string path = "TileBlocks/LevelChange";
 		Object[] levelChangeBlocks = Resources.LoadAll (path);
-		List <string> strings = new List<string>();
 		foreach (Object go in levelChangeBlocks) {
 			LevelChangeBlocks.Add(go.name);
 			BlockLibrary.Add(go.name, go);
@@ -100,12 +99,12 @@ public class TileGenerator : MonoBehaviour {
 	}
 
 	private List <GameObject> CreateObjectList(GameObject itemToPool) {
-		TileBlockProperties TPO = itemToPool.GetComponent <TileBlockProperties>();
-		if (TPO == null) {
+		TileBlockProperties properties = itemToPool.GetComponent <TileBlockProperties>();
+		if (properties == null) {
 			return null;
 		}
 		// Integer division happens before rounding, so RoundToInt has no effect.
-		int itemsPerScreen = 2 +  Mathf.RoundToInt(WidthInTiles / TPO.width);
+		int itemsPerScreen = 2 +  Mathf.RoundToInt(WidthInTiles / properties.width);
 		List <GameObject> objToPool = new List<GameObject>();
 		for (int i = 0; i < itemsPerScreen; i ++) {
 			GameObject obj = Instantiate(itemToPool);
