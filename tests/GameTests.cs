@@ -55,14 +55,14 @@ public class GameTests
     static void ToGameOver() => Assert.True(Until(() => GameObject.Find("Runner") == null, 40));
 
     [Fact]
-    public void J1_a_click_on_the_title_loads_the_main_menu()
+    public void A_click_on_the_title_loads_the_main_menu()
     {
         Do("click 3 -2", "wait 0.1");
         Assert.Equal("MainMenu", Scene);
     }
 
     [Fact]
-    public void J2_the_menu_character_picks_two_or_three_times_then_looks_around()
+    public void The_menu_character_picks_two_or_three_times_then_looks_around()
     {
         ToMenu();
         var seen = new List<char>();
@@ -77,7 +77,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J3_one_player_start()
+    public void One_player_start()
     {
         ToMenu();
         Do("click -4 2", "wait 0.1", "click 4 2");
@@ -107,14 +107,14 @@ public class GameTests
     }
 
     [Fact]
-    public void J4_versus_start()
+    public void Versus_start()
     {
         ToRun(true);
         Assert.Equal(PersistentData.GameMode.Versus, PersistentData.Instance.mode);
     }
 
     [Fact]
-    public void J5_credits()
+    public void Credits()
     {
         ToMenu();
         Do("click 7.5 4", "wait 0.1");
@@ -127,7 +127,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J6_a_drag_moves_the_object_on_its_axes_keeping_the_grab_offset()
+    public void A_drag_moves_the_object_on_its_axes_keeping_the_grab_offset()
     {
         ToMenu();
         Transform note = GameObject.Find("Credits Note").transform;
@@ -158,7 +158,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J7_blocks_follow_edge_to_edge_scroll_left_and_go_past_the_left_border()
+    public void Blocks_follow_edge_to_edge_scroll_left_and_go_past_the_left_border()
     {
         ToRun(false);
         var last = new Dictionary<TileBlockProperties, float>();
@@ -189,7 +189,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J8_every_level_duration_the_level_speed_and_theme_advance()
+    public void Every_level_duration_the_level_speed_and_theme_advance()
     {
         ToRun(false);
         DifficultyConfiguration levels = All<DifficultyConfiguration>()[0];
@@ -236,7 +236,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J9_the_runner_jumps_higher_while_the_key_is_held_and_slides_on_the_ground()
+    public void The_runner_jumps_higher_while_the_key_is_held_and_slides_on_the_ground()
     {
         ToRun(true);
         Do("wait 1");
@@ -301,7 +301,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J10_every_half_second_the_score_grows_by_the_level_plus_one_times_ten()
+    public void Every_half_second_the_score_grows_by_the_level_plus_one_times_ten()
     {
         ToRun(true);
         Do("wait 0.55");
@@ -312,7 +312,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J11_the_runner_reaching_the_disposal_ends_the_run()
+    public void The_runner_reaching_the_disposal_ends_the_run()
     {
         ToRun(false);
         ToGameOver();
@@ -369,7 +369,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J12_a_chosen_block_is_deployed_next_and_its_button_replaced()
+    public void A_chosen_block_is_deployed_next_and_its_button_replaced()
     {
         ToRun(true);
         Do("wait 0.1");
@@ -412,7 +412,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J13_replay_reloads_the_run_and_back_to_menu_restarts_the_menu_music()
+    public void Replay_reloads_the_run_and_back_to_menu_restarts_the_menu_music()
     {
         ToRun(false);
         ToGameOver();
@@ -428,7 +428,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J14_persistent_data_lives_across_scenes_plays_the_music_and_signs_in()
+    public void Persistent_data_lives_across_scenes_plays_the_music_and_signs_in()
     {
         Do("wait 0.1");
         PersistentData data = PersistentData.Instance;
